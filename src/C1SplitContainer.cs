@@ -9,6 +9,7 @@ namespace C1.Win.C1SplitContainer
 	using C1.Util.Licensing;
 	using C1.Win.C1Themes.Shared;
 	using C1.Win.C1SplitContainer.Localization;
+	using ToolTipGradient = C1.Win.C1SuperTooltip.BackgroundGradient;
 
 	/// <summary>
 	/// Container for resizable docked panels.
@@ -124,10 +125,10 @@ namespace C1.Win.C1SplitContainer
 			Text = string.Empty;
 
 			_panels = new PanelCollection(this);
-			_collExpColor = DefaultColors.COLLAPSING_AREA_COLOR;
-			_splitterColor = DefaultColors.SPLITTER_COLOR;
-			_splitterMovingColor = DefaultColors.SPLITTER_MOVING_COLOR;
-			_fixedLineColor = DefaultColors.FIXED_LINE_COLOR;
+			_collExpColor = DefaultColors.HighlightColor;
+			_splitterColor = DefaultColors.SplitterBorderColor;
+			_splitterMovingColor = DefaultColors.TextColor;
+			_fixedLineColor = DefaultColors.DefaultBorderColor;
 
 			SetDefaultTooltipValues();
 
@@ -239,7 +240,7 @@ namespace C1.Win.C1SplitContainer
 
 		internal VisualStyle InnerVisualStyle
 		{
-			get { return VisualStyleStore.GetStyle(this); }
+			get { return VisualStyleStore.FindColorScheme(this); }
 			set
 			{
 				// Custom is never applied as a style; it only means the values are set one by one.
@@ -252,7 +253,7 @@ namespace C1.Win.C1SplitContainer
 					// Applying a style sets many properties; holding the flag suppresses each
 					// setter's separate notification and refresh, which are done once afterwards.
 					_initializing = true;
-					VisualStyleStore.ApplyStyle(this, value);
+					VisualStyleStore.ApplyColorScheme(this, value);
 					if (!initializing)
 					{
 						_initializing = false;
@@ -470,7 +471,7 @@ namespace C1.Win.C1SplitContainer
 			{
 				// An empty colour means the default, so the stored value is never empty.
 				if (value.IsEmpty)
-					value = DefaultColors.FIXED_LINE_COLOR;
+					value = DefaultColors.DefaultBorderColor;
 				if (_fixedLineColor != value)
 				{
 					_fixedLineColor = value;
@@ -486,12 +487,12 @@ namespace C1.Win.C1SplitContainer
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeFixedLineColor()
 		{
-			return FixedLineColor != DefaultColors.FIXED_LINE_COLOR;
+			return FixedLineColor != DefaultColors.DefaultBorderColor;
 		}
 
 		public void ResetFixedLineColor()
 		{
-			FixedLineColor = DefaultColors.FIXED_LINE_COLOR;
+			FixedLineColor = DefaultColors.DefaultBorderColor;
 		}
 
 		/// <summary>
@@ -521,12 +522,12 @@ namespace C1.Win.C1SplitContainer
 		protected bool ShouldSerializeCloseButtonToolTip()
 		{
 			// Tooltip text is serialized only when it differs from its default.
-			return CloseButtonToolTip != DefaultValues.PLEASE_CLOSE_THE_PANEL;
+			return CloseButtonToolTip != DefaultValues.CloseButtonTip;
 		}
 
 		public void ResetCloseButtonToolTip()
 		{
-			CloseButtonToolTip = DefaultValues.PLEASE_CLOSE_THE_PANEL;
+			CloseButtonToolTip = DefaultValues.CloseButtonTip;
 		}
 
 		/// <summary>
@@ -544,7 +545,7 @@ namespace C1.Win.C1SplitContainer
 			set 
 			{
 				if (value.IsEmpty)
-					value = DefaultColors.COLLAPSING_AREA_COLOR;
+					value = DefaultColors.HighlightColor;
 				if (_collExpColor != value)
 				{
 					_collExpColor = value;
@@ -557,12 +558,12 @@ namespace C1.Win.C1SplitContainer
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeCollapsingAreaColor()
 		{
-			return CollapsingAreaColor != DefaultColors.COLLAPSING_AREA_COLOR;
+			return CollapsingAreaColor != DefaultColors.HighlightColor;
 		}
 
 		public void ResetCollapsingAreaColor()
 		{
-			CollapsingAreaColor = DefaultColors.COLLAPSING_AREA_COLOR;
+			CollapsingAreaColor = DefaultColors.HighlightColor;
 		}
 
 		/// <summary>
@@ -663,12 +664,12 @@ namespace C1.Win.C1SplitContainer
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeCollapsedToolTip()
 		{
-			return CollapsedToolTip != DefaultValues.REGAIN_FOCUS;
+			return CollapsedToolTip != DefaultValues.ExpandText;
 		}
 
 		public void ResetCollapsedToolTip()
 		{
-			CollapsedToolTip = DefaultValues.REGAIN_FOCUS;
+			CollapsedToolTip = DefaultValues.ExpandText;
 		}
 
 		/// <summary>
@@ -697,12 +698,12 @@ namespace C1.Win.C1SplitContainer
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeCollapsingToolTip()
 		{
-			return CollapsingToolTip != DefaultValues.SAVE_FOCUS;
+			return CollapsingToolTip != DefaultValues.MinimizeText;
 		}
 
 		public void ResetCollapsingToolTip()
 		{
-			CollapsingToolTip = DefaultValues.SAVE_FOCUS;
+			CollapsingToolTip = DefaultValues.MinimizeText;
 		}
 
 		/// <summary>
@@ -789,7 +790,7 @@ namespace C1.Win.C1SplitContainer
 			set 
 			{
 				if (value.IsEmpty)
-					value = DefaultColors.SPLITTER_COLOR;
+					value = DefaultColors.SplitterBorderColor;
 				if (_splitterColor != value)
 				{
 					_splitterColor = value;
@@ -802,12 +803,12 @@ namespace C1.Win.C1SplitContainer
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeSplitterColor()
 		{
-			return SplitterColor != DefaultColors.SPLITTER_COLOR;
+			return SplitterColor != DefaultColors.SplitterBorderColor;
 		}
 
 		public void ResetSplitterColor()
 		{
-			SplitterColor = DefaultColors.SPLITTER_COLOR;
+			SplitterColor = DefaultColors.SplitterBorderColor;
 		}
 
 		/// <summary>
@@ -824,7 +825,7 @@ namespace C1.Win.C1SplitContainer
 			set 
 			{
 				if (value.IsEmpty)
-					value = DefaultColors.SPLITTER_MOVING_COLOR;
+					value = DefaultColors.TextColor;
 				if (_splitterMovingColor != value)
 				{
 					_splitterMovingColor = value;
@@ -836,12 +837,12 @@ namespace C1.Win.C1SplitContainer
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeSplitterMovingColor()
 		{
-			return SplitterMovingColor != DefaultColors.SPLITTER_MOVING_COLOR;
+			return SplitterMovingColor != DefaultColors.TextColor;
 		}
 
 		public void ResetSplitterMovingColor()
 		{
-			SplitterMovingColor = DefaultColors.SPLITTER_MOVING_COLOR;
+			SplitterMovingColor = DefaultColors.TextColor;
 		}
 
 		/// <summary>
@@ -888,8 +889,8 @@ namespace C1.Win.C1SplitContainer
 			{
 				if (value < 0)
 					value = 0;
-				if (value > DefaultValues.MAX_BORDER_WIDTH)
-					value = DefaultValues.MAX_BORDER_WIDTH;
+				if (value > DefaultValues.HeaderHeight)
+					value = DefaultValues.HeaderHeight;
 				if (_borderWidth != value)
 				{
 					_borderWidth = value;
@@ -992,8 +993,8 @@ namespace C1.Win.C1SplitContainer
 			{
 				if (value < 0)
 					value = 0;
-				if (value > DefaultValues.MAX_SPLITTER_WIDTH)
-					value = DefaultValues.MAX_SPLITTER_WIDTH;
+				if (value > DefaultValues.CollapseThreshold)
+					value = DefaultValues.CollapseThreshold;
 				if (_splitterWidth != value)
 				{
 					_splitterWidth = value;
@@ -1055,8 +1056,8 @@ namespace C1.Win.C1SplitContainer
 			{
 				if (value < 0)
 					value = 0;
-				if (value > DefaultValues.MAX_HEADER_HEIGHT)
-					value = DefaultValues.MAX_HEADER_HEIGHT;
+				if (value > DefaultValues.BaseHeaderHeight)
+					value = DefaultValues.BaseHeaderHeight;
 				if (_headerHeight != value)
 				{
 					_headerHeight = value;
@@ -1086,8 +1087,8 @@ namespace C1.Win.C1SplitContainer
 				if (value < 0)
 					value = 0;
 				// The text offset shares the header height limit.
-				if (value > DefaultValues.MAX_HEADER_HEIGHT)
-					value = DefaultValues.MAX_HEADER_HEIGHT;
+				if (value > DefaultValues.BaseHeaderHeight)
+					value = DefaultValues.BaseHeaderHeight;
 				if (_headerTextOffset != value)
 				{
 					_headerTextOffset = value;
@@ -1131,9 +1132,9 @@ namespace C1.Win.C1SplitContainer
 
 		private void SetDefaultTooltipValues()
 		{
-			_closeTT = DefaultValues.PLEASE_CLOSE_THE_PANEL;
-			_collapsedTT = DefaultValues.REGAIN_FOCUS;
-			_collapsingTT = DefaultValues.SAVE_FOCUS;
+			_closeTT = DefaultValues.CloseButtonTip;
+			_collapsedTT = DefaultValues.ExpandText;
+			_collapsingTT = DefaultValues.MinimizeText;
 			ShowToolTips = true;
 			C1.Win.C1SuperTooltip.C1SuperTooltipBase tooltip = InnerTooltip;
 			tooltip.BackgroundGradient = C1.Win.C1SuperTooltip.BackgroundGradient.None;
@@ -1747,7 +1748,7 @@ namespace C1.Win.C1SplitContainer
 					Color c = HeaderForeColor;
 					if (c.IsEmpty)
 						c = ForeColor;
-					_closeBN = ScUtil.Replace2Colors(DefaultColors.CLOSE_BUTTON, Color.Silver, c);
+					_closeBN = ScUtil.Replace2Colors(DefaultColors.closeButtonImage, Color.Silver, c);
 				}
 				return _closeBN;
 			}
@@ -1757,7 +1758,7 @@ namespace C1.Win.C1SplitContainer
 			get 
 			{ 
 				if (_closeBH == null)
-					_closeBH = ScUtil.Replace2Colors(DefaultColors.CLOSE_BUTTON, Color.Pink, Color.Crimson);
+					_closeBH = ScUtil.Replace2Colors(DefaultColors.closeButtonImage, Color.Pink, Color.Crimson);
 				return _closeBH; 
 			}
 		}
@@ -1766,7 +1767,7 @@ namespace C1.Win.C1SplitContainer
 			get 
 			{ 
 				if (_closeBP == null)
-					_closeBP = ScUtil.Replace2Colors(DefaultColors.CLOSE_BUTTON, Color.Salmon, Color.White);
+					_closeBP = ScUtil.Replace2Colors(DefaultColors.closeButtonImage, Color.Salmon, Color.White);
 				return _closeBP; 
 			}
 		}
@@ -1801,7 +1802,7 @@ namespace C1.Win.C1SplitContainer
 						c = FixedLineColor;
 					// Replaces the fixed line colour in the image strip with the cue colour, or
 					// keeps it when no cue colour is set.
-					_vCollapseSet = ScUtil.Replace2Colors(_enlargeCollapsingHandle ? DefaultColors.ENLARGED_VCOLLAPSE : DefaultColors.VCOLLAPSE, FixedLineColor, c);
+					_vCollapseSet = ScUtil.Replace2Colors(_enlargeCollapsingHandle ? DefaultColors.verticalLargeImage : DefaultColors.verticalSmallImage, FixedLineColor, c);
 				}
 				return _vCollapseSet;
 			}
@@ -1815,7 +1816,7 @@ namespace C1.Win.C1SplitContainer
 					Color c = CollapsingCueColor;
 					if (c.IsEmpty)
 						c = FixedLineColor;
-					_hCollapseSet = ScUtil.Replace2Colors(_enlargeCollapsingHandle ? DefaultColors.ENLARGED_HCOLLAPSE : DefaultColors.HCOLLAPSE, FixedLineColor, c);
+					_hCollapseSet = ScUtil.Replace2Colors(_enlargeCollapsingHandle ? DefaultColors.horizontalLargeImage : DefaultColors.horizontalSmallImage, FixedLineColor, c);
 				}
 				return _hCollapseSet; 
 			}

@@ -518,6 +518,12 @@ namespace C1.Win.C1SplitContainer
 			get { return this._panel; }
 		}
 
+		// The box the panel control is placed in: inside the border and below the header.
+		internal Rectangle ContentBounds
+		{
+			get { return this._content.FillBounds; }
+		}
+
 		#endregion
 
 		#region Internals

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
 using Win = System.Windows.Forms;
+using ToolTipGradient = C1.Win.C1SuperTooltip.BackgroundGradient;
 
 namespace C1.Win.C1SplitContainer
 {

@@ -99,51 +99,30 @@ namespace C1.Win.C1Themes.Shared
 		}
 
 		/// <summary>
-		/// Returns the value converted to a double, or the default when absent or not convertible.
+		/// Returns the value converted to a double, or the default when absent.
 		/// </summary>
 		public double GetDouble(string key, double defaultValue)
 		{
 			object value = GetThemeValue(key);
-			try
-			{
-				return value != null ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : defaultValue;
-			}
-			catch (Exception ex) when (IsConversionError(ex))
-			{
-				return defaultValue;
-			}
+			return value != null ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
 		/// <summary>
-		/// Returns the value converted to an int, or the default when absent or not convertible.
+		/// Returns the value converted to an int, or the default when absent.
 		/// </summary>
 		public int GetInt(string key, int defaultValue)
 		{
 			object value = GetThemeValue(key);
-			try
-			{
-				return value != null ? Convert.ToInt32(value, CultureInfo.InvariantCulture) : defaultValue;
-			}
-			catch (Exception ex) when (IsConversionError(ex))
-			{
-				return defaultValue;
-			}
+			return value != null ? Convert.ToInt32(value, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
 		/// <summary>
-		/// Returns the value converted to a bool, or the default when absent or not convertible.
+		/// Returns the value converted to a bool, or the default when absent.
 		/// </summary>
 		public bool GetBool(string key, bool defaultValue)
 		{
 			object value = GetThemeValue(key);
-			try
-			{
-				return value != null ? Convert.ToBoolean(value, CultureInfo.InvariantCulture) : defaultValue;
-			}
-			catch (Exception ex) when (IsConversionError(ex))
-			{
-				return defaultValue;
-			}
+			return value != null ? Convert.ToBoolean(value, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
 		/// <summary>
@@ -156,22 +135,7 @@ namespace C1.Win.C1Themes.Shared
 			if (value is T)
 				return (T)value;
 			string name = value as string;
-			if (name != null && typeof(T).IsEnum)
-			{
-				try
-				{
-					return (T)Enum.Parse(typeof(T), name.Trim(), true);
-				}
-				catch (ArgumentException)
-				{
-				}
-			}
-			return defaultValue;
-		}
-
-		private static bool IsConversionError(Exception ex)
-		{
-			return ex is FormatException || ex is InvalidCastException || ex is OverflowException;
+			return name != null ? (T)Enum.Parse(typeof(T), name, true) : defaultValue;
 		}
 	}
 }

@@ -79,13 +79,28 @@ namespace Tests
 			Send(c, "OnMouseUp", MouseButtons.Left, to, 1);
 		}
 
+		/// <summary>
+		/// The drag feedback window on screen, if any.
+		/// </summary>
+		public static Form OpenPaneSplitter()
+		{
+			foreach (Form f in Application.OpenForms)
+				if (f.GetType().Name == "PaneSplitter" && f.Visible)
+					return f;
+			return null;
+		}
+
+		public static Bitmap Draw(Control c)
+		{
+			Bitmap bmp = new Bitmap(c.Width, c.Height);
+			c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+			return bmp;
+		}
+
 		public static Color Pixel(Control c, Point p)
 		{
-			using (Bitmap bmp = new Bitmap(c.Width, c.Height))
-			{
-				c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+			using (Bitmap bmp = Draw(c))
 				return bmp.GetPixel(p.X, p.Y);
-			}
 		}
 	}
 }

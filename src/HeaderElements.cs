@@ -27,7 +27,7 @@ namespace C1.Win.C1SplitContainer
 		internal string Text
 		{
 			get { return this._text; }
-			set { this._text = value ?? string.Empty; }
+			set { this._text = value; }
 		}
 
 		private Font GetFont(Style style)

@@ -124,6 +124,30 @@ namespace Tests
 			Assert.Equal(100, panel.SizeRatio);
 		}
 
+		[Fact]
+		public void NestedContainersFollowStyleChanges()
+		{
+			C1SplitterPanel panel = Ui.Panel("Outer", PanelDockStyle.Top, 50);
+			C1SplitContainer split = Split(panel);
+			split.HeaderHeight = 30;
+			C1SplitContainer nested = new C1SplitContainer();
+			panel.Controls.Add(nested);
+			Assert.Equal(30, nested.HeaderHeight);
+			split.SplitterColor = Color.Red;
+			Assert.Equal(Color.Red, nested.SplitterColor);
+
+			// VisualStyle only reaches a nested container that follows its parent's style.
+			split.VisualStyle = VisualStyle.Windows7;
+			Assert.Equal(VisualStyle.Custom, nested.VisualStyle);
+
+			split.UpdateNestedContainers = false;
+			split.SplitterColor = Color.Blue;
+			Assert.Equal(Color.Red, nested.SplitterColor);
+			C1SplitContainer later = new C1SplitContainer();
+			panel.Controls.Add(later);
+			Assert.Equal(21, later.HeaderHeight);
+		}
+
 		[Theory]
 		[InlineData(VisualStyle.System)]
 		[InlineData(VisualStyle.Office2007Black)]

@@ -316,7 +316,8 @@ namespace C1.Win.C1SplitContainer
 
 				if (this._line.Parent == null)
 				{
-					this.Children.Add(this._line);
+					// Back in front of the close button and the header, where the constructor docks it
+					this.Children.Insert(0, this._line);
 				}
 			}
 			else
@@ -408,6 +409,7 @@ namespace C1.Win.C1SplitContainer
 			this._skipBackground = args.Finished;
 
 			g.Clip = clip;
+			clip.Dispose();
 		}
 
 		public override void RenderChildren(Graphics g, Rectangle r)
@@ -739,6 +741,7 @@ namespace C1.Win.C1SplitContainer
 			g.IntersectClip(r);
 			this._panel.OnDrawSplitter(new DrawSplitterEventArgs(g, r, this._panel.LeftRightDocked));
 			g.Clip = clip;
+			clip.Dispose();
 		}
 
 		// Called to check if drag operation should be started.
